@@ -13,6 +13,14 @@ namespace ZALRIREN.Plugins.Quote
 
         private QuoteViewModel _viewModel;
 
+        public QuoteView(QuotePlugin plugin)
+        {
+            InitializeComponent();
+            _plugin = plugin;
+            _viewModel = new QuoteViewModel(this, plugin);
+            DataContext = _viewModel;
+        }
+
         /// <summary>
         /// The "as" cast gives null if the summary's DataContext is not a
         /// CompQuoteSummaryViewModel, and the call then throws.
