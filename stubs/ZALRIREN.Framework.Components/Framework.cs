@@ -103,13 +103,13 @@ namespace ZALRIREN.Framework.FCClientInfrastructure.Wpf
 {
     public class FCViewModelBase : INotifyPropertyChanged
     {
-        protected readonly ILoggerContext LoggerContext;
+        protected ILoggerContext Logger { get; }
 
         protected IDataCenterContext DataCenterContext { get; private set; }
 
         public FCViewModelBase(ILoggerContext loggerContext)
         {
-            LoggerContext = loggerContext;
+            Logger = loggerContext;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
