@@ -275,11 +275,21 @@ namespace ZALRIREN.Plugins.Quote
                 List<CacheItem<QueryQuote>> quote = quotes.QueryQuoteInfoList.ToList();
                 if (quote.Any())
                 {
-                    // Modify always opens the bond send panel with QuoteBusinessType.Send,
-                    // whatever the quote's business type. It opens for any non-empty list.
-                    OpenQuoteSendView = true;
-                    CompQuoteParameter param = new CompQuoteParameter(_currentMenuId == null ? 0 : (int)_currentMenuId, QuoteBusinessType.Send, null, quote, CloseQuoteSendCommand);
-                    _view.QuoteSend.InitDataContext(_plugin._dataCenterContext, _plugin._loggerContext, param);
+                    // As in confirm, the first quote's business type chooses the panel: a pledged
+                    // repo quote opens the pledged repo send panel, any other the bond send panel,
+                    // both with QuoteBusinessType.Send. It opens for any non-empty list.
+                    if (quote.FirstOrDefault()?.Value?.BusinType == (int)BusinessType.PledgedRepo)
+                    {
+                        OpenPledgeRepoQuoteSendView = true;
+                        CompQuoteParameter param = new CompQuoteParameter(_currentMenuId == null ? 0 : (int)_currentMenuId, QuoteBusinessType.Send, null, quote, CloseQuoteSendCommand);
+                        _view.PledgeRepoQuoteSend.InitDataContext(_plugin._dataCenterContext, _plugin._loggerContext, param);
+                    }
+                    else
+                    {
+                        OpenQuoteSendView = true;
+                        CompQuoteParameter param = new CompQuoteParameter(_currentMenuId == null ? 0 : (int)_currentMenuId, QuoteBusinessType.Send, null, quote, CloseQuoteSendCommand);
+                        _view.QuoteSend.InitDataContext(_plugin._dataCenterContext, _plugin._loggerContext, param);
+                    }
                 }
             }
         }
