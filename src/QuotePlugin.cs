@@ -40,7 +40,7 @@ namespace ZALRIREN.Plugins.Quote
         /// <summary>
         /// 当前视图
         /// </summary>
-        private QuoteView CurrentView;
+        private QuoteView _currentView;
 
         /// <summary>
         /// 初始化 QuotePlugin 类的新实例
@@ -60,10 +60,10 @@ namespace ZALRIREN.Plugins.Quote
         protected override Control ProvideView()
         {
             // The view is built once and the same instance is returned on every later call.
-            if (this.CurrentView == null)
-                this.CurrentView = new QuoteView(this);
+            if (this._currentView == null)
+                this._currentView = new QuoteView(this);
 
-            return this.CurrentView;
+            return this._currentView;
         }
 
         protected override void OnCreated(object sender, EventArgs args)
