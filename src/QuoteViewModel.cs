@@ -231,12 +231,12 @@ namespace ZALRIREN.Plugins.Quote
                             {
                                 // Any quote method other than AskForPrice, QuoteRequest or
                                 // Anonymous is reported as "不限".
-                                string InbkQuoteMethod = "不限";
+                                string quoteMethodName = "不限";
                                 if(quoteItem.Value.InbkQuoteMethod == (int)QuoteMethod.Anonymous)
                                 {
-                                    InbkQuoteMethod = "匿名";
+                                    quoteMethodName = "匿名";
                                 }
-                                ZalrirenMessageBox.Show("报价方式应当为请求报价或者对话报价,当前报价方式为:" + InbkQuoteMethod);
+                                ZalrirenMessageBox.Show("报价方式应当为请求报价或者对话报价,当前报价方式为:" + quoteMethodName);
                             }
                         }
                         else if (quoteItem.Value.BusinType == (int)BusinessType.PledgedRepo)
@@ -252,12 +252,12 @@ namespace ZALRIREN.Plugins.Quote
                             }
                             else
                             {
-                                string InbkQuoteMethod = "不限";
+                                string quoteMethodName = "不限";
                                 if (quoteItem.Value.InbkQuoteMethod == (int)QuoteMethod.Anonymous)
                                 {
-                                    InbkQuoteMethod = "匿名";
+                                    quoteMethodName = "匿名";
                                 }
-                                ZalrirenMessageBox.Show("报价方式应当为请求报价或者对话报价,当前报价方式为:" + InbkQuoteMethod);
+                                ZalrirenMessageBox.Show("报价方式应当为请求报价或者对话报价,当前报价方式为:" + quoteMethodName);
                             }
                         }
                     }
@@ -319,7 +319,7 @@ namespace ZALRIREN.Plugins.Quote
             OpenPledgeRepoQuoteSendView = false;
         }
 
-        private ICommand _closeQuoteSendConfirmCommand;
+        private ICommand _closeBondTradeQuoteConfirmCommand;
 
         /// <summary>
         /// 关闭询价或请求报价发送视图命令
@@ -328,7 +328,7 @@ namespace ZALRIREN.Plugins.Quote
         {
             get
             {
-                return _closeQuoteSendConfirmCommand ?? (_closeQuoteSendConfirmCommand = new RelayCommand(OnCloseQuoteSendConfirmCommand));
+                return _closeBondTradeQuoteConfirmCommand ?? (_closeBondTradeQuoteConfirmCommand = new RelayCommand(OnCloseQuoteSendConfirmCommand));
             }
         }
 
