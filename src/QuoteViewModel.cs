@@ -185,13 +185,13 @@ namespace ZALRIREN.Plugins.Quote
                         // The visibility flag is raised before InitDataContext, so the panel is
                         // shown while its data context is still being set up. A missing menu id is
                         // passed as 0. Orders go in the order slot and the quote slot stays null.
-                        CompQuoteParameter param = new CompQuoteParameter(_currentMenuId==null?0: (int)_currentMenuId, QuoteBusinessType.None,order,null,CloseQuoteSendCommand);                                                
+                        CompQuoteParameter param = new CompQuoteParameter(_currentMenuId ?? 0, QuoteBusinessType.None,order,null,CloseQuoteSendCommand);                                                
                         _view.QuoteSend.InitDataContext(_plugin._dataCenterContext, _plugin._loggerContext, param);
                     }
                     else if (order.First().Value.businType == (int)BusinessType.PledgedRepo)
                     {
                         OpenPledgeRepoQuoteSendView = true;
-                        CompQuoteParameter param = new CompQuoteParameter(_currentMenuId == null ? 0 : (int)_currentMenuId, QuoteBusinessType.None, order, null, CloseQuoteSendCommand);
+                        CompQuoteParameter param = new CompQuoteParameter(_currentMenuId ?? 0, QuoteBusinessType.None, order, null, CloseQuoteSendCommand);
                         _view.PledgeRepoQuoteSend.InitDataContext(_plugin._dataCenterContext, _plugin._loggerContext, param);
                     }
                 }
@@ -218,13 +218,13 @@ namespace ZALRIREN.Plugins.Quote
                             if(quoteItem.Value.InbkQuoteMethod==(int)QuoteMethod.AskForPrice)
                             {
                                 OpenQuoteSendConfirmView = true;
-                                CompQuoteParameter param = new CompQuoteParameter(_currentMenuId == null ? 0 : (int)_currentMenuId, QuoteBusinessType.Send, null, quote, CloseBondTradeQuoteConfirmCommand);
+                                CompQuoteParameter param = new CompQuoteParameter(_currentMenuId ?? 0, QuoteBusinessType.Send, null, quote, CloseBondTradeQuoteConfirmCommand);
                                 _view.BondTradeQuoteConfirm.InitDataContext(_plugin._dataCenterContext, _plugin._loggerContext, param);
                             }
                             else if(quoteItem.Value.InbkQuoteMethod == (int)QuoteMethod.QuoteRequest)
                             {
                                 OpenRequestQuoteSendConfirmView = true;
-                                CompQuoteParameter param = new CompQuoteParameter(_currentMenuId == null ? 0 : (int)_currentMenuId, QuoteBusinessType.Send, null, quote, CloseRequestQuoteSendConfirmCommand);
+                                CompQuoteParameter param = new CompQuoteParameter(_currentMenuId ?? 0, QuoteBusinessType.Send, null, quote, CloseRequestQuoteSendConfirmCommand);
                                 _view.BondTradeRequestQuoteConfirm.InitDataContext(_plugin._dataCenterContext, _plugin._loggerContext, param);
                             }
                             else
@@ -247,7 +247,7 @@ namespace ZALRIREN.Plugins.Quote
                             if (quoteItem.Value.InbkQuoteMethod == (int)QuoteMethod.AskForPrice)
                             {
                                 OpenPledgeRepoQuoteSendConfirmView = true;
-                                CompQuoteParameter param = new CompQuoteParameter(_currentMenuId == null ? 0 : (int)_currentMenuId, QuoteBusinessType.Send, null, quote, ClosePledgeRepoQuoteConfirmCommand);
+                                CompQuoteParameter param = new CompQuoteParameter(_currentMenuId ?? 0, QuoteBusinessType.Send, null, quote, ClosePledgeRepoQuoteConfirmCommand);
                                 _view.PledgeRepoQuoteConfirm.InitDataContext(_plugin._dataCenterContext, _plugin._loggerContext, param);
                             }
                             else
@@ -281,13 +281,13 @@ namespace ZALRIREN.Plugins.Quote
                     if (quote.FirstOrDefault()?.Value?.BusinType == (int)BusinessType.PledgedRepo)
                     {
                         OpenPledgeRepoQuoteSendView = true;
-                        CompQuoteParameter param = new CompQuoteParameter(_currentMenuId == null ? 0 : (int)_currentMenuId, QuoteBusinessType.Send, null, quote, CloseQuoteSendCommand);
+                        CompQuoteParameter param = new CompQuoteParameter(_currentMenuId ?? 0, QuoteBusinessType.Send, null, quote, CloseQuoteSendCommand);
                         _view.PledgeRepoQuoteSend.InitDataContext(_plugin._dataCenterContext, _plugin._loggerContext, param);
                     }
                     else
                     {
                         OpenQuoteSendView = true;
-                        CompQuoteParameter param = new CompQuoteParameter(_currentMenuId == null ? 0 : (int)_currentMenuId, QuoteBusinessType.Send, null, quote, CloseQuoteSendCommand);
+                        CompQuoteParameter param = new CompQuoteParameter(_currentMenuId ?? 0, QuoteBusinessType.Send, null, quote, CloseQuoteSendCommand);
                         _view.QuoteSend.InitDataContext(_plugin._dataCenterContext, _plugin._loggerContext, param);
                     }
                 }
